@@ -1,0 +1,19 @@
+// Stand-in for NGUI's TweenScale: scales localScale from `from` to `to`.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	public Vector3 scale
+	{
+		get { return transform.localScale; }
+		set { transform.localScale = value; }
+	}
+
+	protected override void OnUpdate(float factor)
+	{
+		transform.localScale = from * (1f - factor) + to * factor;
+	}
+}

@@ -1,0 +1,198 @@
+// Stand-in for the Unity engine's physics, renderer and camera, plain: forces move a body for
+// one fixed step, colliders are circles or rectangles in world x/y, and overlaps raise the
+// trigger and collision messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Vector3 center;
+		public Rigidbody attachedRigidbody
+		{
+			get {
+				for (Transform t = transform; t != null; t = t.parent) {
+					Rigidbody r = t.GetComponent<Rigidbody>();
+					if (r != null) return r;
+				}
+				return null;
+			}
+		}
+		internal Vector3 Center { get { return transform.TransformPoint(center); } }
+		// Half sizes in world units: a circle has x == y and round true.
+		internal virtual Vector2 Extents { get { return new Vector2(0, 0); } }
+		internal virtual bool Round { get { return true; } }
+		protected float Scale { get { Vector3 s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 size = Vector3.one;
+		internal override Vector2 Extents { get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2); } }
+		internal override bool Round { get { return false; } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public float radius = 0.5f;
+		internal override Vector2 Extents { get { return new Vector2(radius * Scale, radius * Scale); } }
+	}
+
+	public class CapsuleCollider : Collider
+	{
+		public float radius = 0.5f;
+		public float height = 2f;
+		public int direction = 1;
+		internal override Vector2 Extents { get { return new Vector2(radius * Scale, radius * Scale); } }
+	}
+
+	public class Rigidbody : Component
+	{
+		public float mass = 1f;
+		public bool isKinematic;
+		public bool useGravity;
+		Vector3 force;
+		public void AddForce(Vector3 force) { this.force += force; }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
+		{
+			Vector3 d = transform.position - explosionPosition;
+			if (explosionRadius > 0 && d.magnitude > explosionRadius) return;
+			AddForce(d.normalized * explosionForce);
+		}
+		// Moves the body by force / mass (units per second) for the step.
+		internal void Step(float dt)
+		{
+			if (!isKinematic && mass > 0) transform.position += force / mass * dt;
+			force = Vector3.zero;
+		}
+	}
+
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public class ControllerColliderHit
+	{
+		public Collider collider { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+	}
+
+	// An orthographic camera: a screen point maps to the world around the camera's position.
+	public class Camera : Behaviour
+	{
+		public bool orthographic = true;
+		public float orthographicSize = 480f;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public static Camera main
+		{
+			get {
+				Camera first = null;
+				foreach (GameObject go in Engine.Objects) {
+					if (!go.activeInHierarchy) continue;
+					Camera c = go.GetComponent<Camera>();
+					if (c == null) continue;
+					if (go.tag == "MainCamera") return c;
+					if (first == null) first = c;
+				}
+				return first;
+			}
+		}
+		float Unit { get { return 2f * orthographicSize / Screen.height; } }
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			Vector3 c = transform.position;
+			return new Vector3(c.x + (p.x - Screen.width / 2f) * Unit, c.y + (p.y - Screen.height / 2f) * Unit, c.z + p.z);
+		}
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 c = transform.position;
+			return new Vector3((p.x - c.x) / Unit + Screen.width / 2f, (p.y - c.y) / Unit + Screen.height / 2f, p.z - c.z);
+		}
+	}
+
+	internal static class Physics
+	{
+		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		internal static void Reset() { touching.Clear(); }
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			Vector3 ca = a.Center, cb = b.Center;
+			Vector2 ea = a.Extents, eb = b.Extents;
+			float dx = Math.Abs(ca.x - cb.x), dy = Math.Abs(ca.y - cb.y);
+			if (a.Round && b.Round) return dx * dx + dy * dy < (ea.x + eb.x) * (ea.x + eb.x);
+			if (!a.Round && !b.Round) return dx < ea.x + eb.x && dy < ea.y + eb.y;
+			Vector2 box = a.Round ? eb : ea;
+			float r = a.Round ? ea.x : eb.x;
+			float nx = Math.Max(dx - box.x, 0), ny = Math.Max(dy - box.y, 0);
+			return nx * nx + ny * ny < r * r;
+		}
+
+		internal static void Step(List<GameObject> world, float dt)
+		{
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in world.ToArray()) {
+				if (!go.activeInHierarchy) continue;
+				Rigidbody body = go.GetComponent<Rigidbody>();
+				if (body != null) body.Step(dt);
+				foreach (Collider c in go.GetComponents<Collider>()) {
+					if (c.enabled) colliders.Add(c);
+				}
+			}
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			List<Action> messages = new List<Action>();
+			for (int i = 0; i < colliders.Count; i++) {
+				for (int j = i + 1; j < colliders.Count; j++) {
+					Collider a = colliders[i], b = colliders[j];
+					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					if ((ra == null && rb == null) || ra == rb || !Overlap(a, b)) continue;
+					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
+					now.Add(pair);
+					bool trigger = a.isTrigger || b.isTrigger;
+					bool entered = !touching.Contains(pair);
+					if (trigger) {
+						string m = entered ? "OnTriggerEnter" : "OnTriggerStay";
+						messages.Add(() => Tell(a, m, b));
+						messages.Add(() => Tell(b, m, a));
+					}
+					else if (entered) {
+						messages.Add(() => Tell(a, "OnCollisionEnter", new Collision { collider = b }));
+						messages.Add(() => Tell(b, "OnCollisionEnter", new Collision { collider = a }));
+					}
+				}
+			}
+			foreach (KeyValuePair<Collider, Collider> pair in touching) {
+				Collider a = pair.Key, b = pair.Value;
+				if (now.Contains(pair) || a == null || b == null || !a.enabled || !b.enabled) continue;
+				if (!a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy || !(a.isTrigger || b.isTrigger)) continue;
+				messages.Add(() => Tell(a, "OnTriggerExit", b));
+				messages.Add(() => Tell(b, "OnTriggerExit", a));
+			}
+			touching.Clear();
+			touching.UnionWith(now);
+			foreach (Action m in messages) m();
+		}
+
+		// To the collider's object, and to its body's object when that is another one.
+		static void Tell(Collider c, string message, object arg)
+		{
+			if (c == null) return;
+			Engine.Send(c.gameObject, message, arg, true, SendMessageOptions.DontRequireReceiver);
+			Rigidbody r = c.attachedRigidbody;
+			if (r != null && r.gameObject != c.gameObject) Engine.Send(r.gameObject, message, arg, true, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
