@@ -404,6 +404,8 @@ public class GameController : Singleton<GameController> {
 			}
 			if (playerTf.tag == "Player" || playerTf.tag == "Enemy") {
 				Destroy(playerTf.gameObject);
+				// Destroy waits for the end of the frame; untagged, CheckNowYoungPlayer skips it.
+				playerTf.tag = "Untagged";
 			}
 		}//for
 		

@@ -34,6 +34,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (GameObject go in world.ToArray()) {
+				if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
+			}
 			world.Clear();
 			pendingDestroys.Clear();
 			invokes.Clear();
@@ -174,14 +177,16 @@ namespace UnityEngine
 			if (was == now) return;
 			Walk(go, now);
 		}
+		// The object whose activity changed, then its children that are active themselves.
 		static void Walk(GameObject go, bool now)
 		{
-			if (!go.activeSelf) return;
 			foreach (Component c in go.components.ToArray()) {
 				if (now) Awaken(c);
 				else if (c is Behaviour && ((Behaviour)c).enabled && ((Behaviour)c).awoken) Call(c, "OnDisable");
 			}
-			foreach (Transform t in go.transform.children.ToArray()) Walk(t.gameObject, now);
+			foreach (Transform t in go.transform.children.ToArray()) {
+				if (t.gameObject.activeSelf) Walk(t.gameObject, now);
+			}
 		}
 
 		// ---- invoke ----
@@ -326,6 +331,9 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			// What the host's input destroyed between frames goes first, as at the end of the
+			// frame that took the input in Unity (UICamera sends OnClick from Update).
+			FlushDestroys();
 			Time.Advance(FrameTime);
 			Input.BeginFrame();
 			for (int round = 0; round < 10; round++) {
@@ -356,11 +364,16 @@ namespace UnityEngine
 			GUI.BeginPass();
 			Each(Behaviours(), "OnGUI");
 			GUI.EndPass();
+			FlushDestroys();
+			Input.EndFrame();
+		}
+
+		static void FlushDestroys()
+		{
 			foreach (KeyValuePair<Object, float> d in pendingDestroys.FindAll(p => p.Value <= Time.time)) {
 				pendingDestroys.Remove(d);
 				if (d.Key != null) DestroyNow(d.Key);
 			}
-			Input.EndFrame();
 		}
 
 		public static void Run(float seconds)

@@ -128,37 +128,48 @@ namespace UnityEngine
 
 		internal static void Reset() { touching.Clear(); }
 
-		static bool Overlap(Collider a, Collider b)
+		// A collider's world shape and body, read once a step.
+		class Shape
 		{
-			Vector3 ca = a.Center, cb = b.Center;
-			Vector2 ea = a.Extents, eb = b.Extents;
-			float dx = Math.Abs(ca.x - cb.x), dy = Math.Abs(ca.y - cb.y);
-			if (a.Round && b.Round) return dx * dx + dy * dy < (ea.x + eb.x) * (ea.x + eb.x);
-			if (!a.Round && !b.Round) return dx < ea.x + eb.x && dy < ea.y + eb.y;
-			Vector2 box = a.Round ? eb : ea;
-			float r = a.Round ? ea.x : eb.x;
+			public Collider c;
+			public Vector3 center;
+			public Vector2 ext;
+			public bool round;
+			public Rigidbody body;
+		}
+
+		static bool Overlap(Shape a, Shape b)
+		{
+			float dx = Math.Abs(a.center.x - b.center.x), dy = Math.Abs(a.center.y - b.center.y);
+			if (a.round && b.round) return dx * dx + dy * dy < (a.ext.x + b.ext.x) * (a.ext.x + b.ext.x);
+			if (!a.round && !b.round) return dx < a.ext.x + b.ext.x && dy < a.ext.y + b.ext.y;
+			Vector2 box = a.round ? b.ext : a.ext;
+			float r = a.round ? a.ext.x : b.ext.x;
 			float nx = Math.Max(dx - box.x, 0), ny = Math.Max(dy - box.y, 0);
 			return nx * nx + ny * ny < r * r;
 		}
 
 		internal static void Step(List<GameObject> world, float dt)
 		{
-			List<Collider> colliders = new List<Collider>();
+			List<Shape> shapes = new List<Shape>();
 			foreach (GameObject go in world.ToArray()) {
 				if (!go.activeInHierarchy) continue;
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body != null) body.Step(dt);
+			}
+			foreach (GameObject go in world.ToArray()) {
+				if (!go.activeInHierarchy) continue;
 				foreach (Collider c in go.GetComponents<Collider>()) {
-					if (c.enabled) colliders.Add(c);
+					if (c.enabled) shapes.Add(new Shape { c = c, center = c.Center, ext = c.Extents, round = c.Round, body = c.attachedRigidbody });
 				}
 			}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			List<Action> messages = new List<Action>();
-			for (int i = 0; i < colliders.Count; i++) {
-				for (int j = i + 1; j < colliders.Count; j++) {
-					Collider a = colliders[i], b = colliders[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ra == rb || !Overlap(a, b)) continue;
+			for (int i = 0; i < shapes.Count; i++) {
+				for (int j = i + 1; j < shapes.Count; j++) {
+					Shape sa = shapes[i], sb = shapes[j];
+					if ((sa.body == null && sb.body == null) || sa.body == sb.body || !Overlap(sa, sb)) continue;
+					Collider a = sa.c, b = sb.c;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);
 					bool trigger = a.isTrigger || b.isTrigger;
