@@ -16,12 +16,6 @@ namespace Example
 	{
 		public const float UIScale = 0.75f;
 		public const float StageScale = 0.8f;
-		// Sound: the game BGM (clip 1) lasts 90 s; a wave every 4 s from 2 s, then an end marker;
-		// zooms "time,scale,duration", the last one only ends the list.
-		public const float GameBGMLength = 90f;
-		public static readonly float[] WaveTimeCodes = {
-			2, 6, 10, 14, 18, 22, 26, 30, 34, 38, 42, 46, 50, 54, 58, 62, 66, 70, 74, 78, 82, 86, 9999 };
-		public static readonly string[] ZoomTimeCodes = { "12,0.7,1.5", "40,0.9,1.5", "70,0.8,1.5", "999,1,1" };
 
 		static UIAtlas atlas;
 
@@ -32,7 +26,6 @@ namespace Example
 				atlas.AddSprite("txtNum" + i, new Rect(0, 0, i == 1 ? 18 : 28, 44));
 			}
 			atlas.AddSprite("playerDead", new Rect(0, 0, 70, 90));
-			Sound();
 
 			// Roots are built inactive and switched on together at the end, as a scene load wakes
 			// them; creation order is Start order (the stage and HUD before GameController).
@@ -124,7 +117,7 @@ namespace Example
 				.Set("animateMeter", Sprite(meter, "animateMeter", "meterDistance_anime", 0, 0, 80, 16).transform)
 				.Set("realMeter", Sprite(meter, "realMeter", "meterDistance_bar", 0, 0, 1, 16).transform);
 			GameObject pause = Button(ui, "btnPause", "btnPause", 680, -130, gc, "GamePause");
-			Click(pause, null, "SetPauseDialog");
+			Inspector.Click(pause, null, "SetPauseDialog");
 			pause.AddComponent<PauseManager>();
 			GameObject block = Go(ui, "UIBlockCollider", 360, -640);
 			block.SetActive(false);
@@ -165,19 +158,6 @@ namespace Example
 
 		// The game BGM's wave and zoom time codes on the title scene's SoundManager, and the
 		// result BGM (clip 2) that DialogResult plays.
-		static void Sound()
-		{
-			GameObject go = GameObject.Find("SoundManager");
-			if (go == null) {
-				return;
-			}
-			SoundManager sm = go.GetComponent<SoundManager>();
-			sm.Set("waveTimeCode_", WaveTimeCodes).Set("zoomTimeCodeStrArr", ZoomTimeCodes);
-			if (sm.bgm_clips.Length < 3) {
-				sm.bgm_clips = new[] { sm.bgm_clips[0], new AudioClip("bgm_game", GameBGMLength), new AudioClip("bgm_result", 24f) };
-			}
-		}
-
 		// Where a world point is on the screen, through the game camera (for taps).
 		public static Vector3 ScreenPoint(Vector3 world)
 		{
@@ -224,19 +204,11 @@ namespace Example
 			return l;
 		}
 
-		static UIButtonMessage Click(GameObject go, GameObject target, string function)
-		{
-			UIButtonMessage m = go.AddComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = function;
-			return m;
-		}
-
 		static GameObject Button(GameObject parent, string name, string sprite, float x, float y, GameObject target, string function)
 		{
 			GameObject go = Sprite(parent, name, sprite, x, y, 160, 70).gameObject;
 			go.AddComponent<BtnClickSound>();
-			Click(go, target, function);
+			Inspector.Click(go, target, function);
 			return go;
 		}
 

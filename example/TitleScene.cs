@@ -8,9 +8,11 @@ namespace Example
 	// atlas and the clips are blank placeholders with names (and lengths).
 	public static class TitleScene
 	{
-		// The game BGM (clip 1) is 90 s; a wave every 6 s, then an end marker; zooms "time,zoom,duration".
-		public static readonly float[] WaveTimeCodes = { 3, 9, 15, 21, 27, 33, 39, 45, 51, 57, 63, 69, 75, 81, 87, 9999 };
-		public static readonly string[] ZoomTimeCodes = { "20,1.2,1.5", "45,0.9,1.5", "70,1.1,1.5", "999,1,1" };
+		// The game BGM (clip 1) lasts 90 s; a wave every 4 s from 2 s, then an end marker; zooms
+		// "time,scale,duration", the last one only ends the list.
+		static readonly float[] WaveTimeCodes = {
+			2, 6, 10, 14, 18, 22, 26, 30, 34, 38, 42, 46, 50, 54, 58, 62, 66, 70, 74, 78, 82, 86, 9999 };
+		static readonly string[] ZoomTimeCodes = { "12,0.7,1.5", "40,0.9,1.5", "70,0.8,1.5", "999,1,1" };
 
 		static UIAtlas atlas;
 
@@ -31,7 +33,7 @@ namespace Example
 			GameObject sys = Root("SystemInit");
 
 			SoundManager sm = sound.AddComponent<SoundManager>();
-			sm.bgm_clips = new[] { new AudioClip("bgm_title", 32f), new AudioClip("bgm_game", 90f) };
+			sm.bgm_clips = new[] { new AudioClip("bgm_title", 32f), new AudioClip("bgm_game", 90f), new AudioClip("bgm_result", 24f) };
 			sm.dead_clips = Clips("se_dead", 0.6f, 2);
 			sm.gOver_clips = new AudioClip("se_gameover", 2.5f);
 			sm.newRecord_clips = new AudioClip("se_newrecord", 2f);
@@ -125,14 +127,14 @@ namespace Example
 			Sprite(sa, "imgBG", "imgSetting_bg");
 			GameObject bgm = SoundButton(sa, "BtnSettingBGM");
 			bgm.AddComponent<BtnSettingBGM>().Set("mySprite_", bgm.GetComponent<UISprite>()).dataManagerGO = data;
-			Click(bgm, sound, "ChangeVolumeBGM");
+			Inspector.Click(bgm, sound, "ChangeVolumeBGM");
 			GameObject se = SoundButton(sa, "BtnSettingSE");
 			se.AddComponent<BtnSettingSE>().Set("mySprite_", se.GetComponent<UISprite>()).dataManagerGO = data;
-			Click(se, sound, "ChangeVolumeSE");
+			Inspector.Click(se, sound, "ChangeVolumeSE");
 			sa.AddComponent<SettingManager>().Set("btnBGM_", bgm).Set("btnSE_", se);
 			UILabel debug = Label(sa, "DebugBtnMode", "DEBUG MODE");
 			debug.color = new Color(0, 0, 0, 1);
-			Click(debug.gameObject, data, "SetIsDebug");
+			Inspector.Click(debug.gameObject, data, "SetIsDebug");
 			Button(sa, "btnResetData", "btnResetData", data, "ResetData");
 			Button(sa, "btnWebJump", "btnWebJump", null, "WebJumpFunc").AddComponent<WebJump>().Set("url_", "http://www.studio.example/zombie/");
 			Button(sa, "btnBack", "btnBack", scene, "BriefingStart");
@@ -232,7 +234,7 @@ namespace Example
 			UICheckbox check = box.gameObject.AddComponent<UICheckbox>();
 			check.checkSprite = Sprite(box.gameObject, "checkMark", "checkMark");
 			GameObject btnOK = Button(root, "btnOK", "btnOK", go, "SaveTutorialState");
-			Click(btnOK, go, "DestroyGO");
+			Inspector.Click(btnOK, go, "DestroyGO");
 			go.AddComponent<Dialogtutorial>().Set("myTutorialNum_", n).Set("checkBoxUI_", check).Set("btnOKSprite_", btnOK);
 			go.AddComponent<DialogDestroyBtn>();
 			return Prefab(go);
@@ -260,7 +262,7 @@ namespace Example
 		{
 			GameObject go = Asset("btnAppCWall");
 			Sprite(go, null, "btnAppCWall");
-			Click(go, null, "AppCWallView");
+			Inspector.Click(go, null, "AppCWallView");
 			go.AddComponent<BtnAppCWall>();
 			return go;
 		}
@@ -321,14 +323,6 @@ namespace Example
 			return l;
 		}
 
-		static UIButtonMessage Click(GameObject go, GameObject target, string function)
-		{
-			UIButtonMessage m = go.AddComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = function;
-			return m;
-		}
-
 		// A button: sprite, click sound (the play sound or the common one) and, with a function, a
 		// UIButtonMessage (target null: its own object).
 		static GameObject Button(GameObject parent, string name, string sprite, GameObject target, string function, bool play = false)
@@ -341,7 +335,7 @@ namespace Example
 				go.AddComponent<BtnClickSound>();
 			}
 			if (function != null) {
-				Click(go, target, function);
+				Inspector.Click(go, target, function);
 			}
 			return go;
 		}

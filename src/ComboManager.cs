@@ -17,13 +17,24 @@ public class ComboManager : MonoBehaviour
 	void Start ()
 	{
 		gameControllerComp_ = GetComponent<GameController>();
-		comboParent_ =  GameObject.Find ("GameRoot/UI Root/Camera/GameScene/Anchor_TopLeft/PanelUI").transform;
+		meterCombo = FindObjectOfType(typeof(UIFeevermater)) as UIFeevermater;
 	}
 	
 	public void AddComboNum ()
 	{
 		gameControllerComp_.ComboVal ++;
 		
+		//一定数敵を倒すとフィーバー開始
+		meterCombo.UpdateMater();
+		GameController.feeverPt ++;
+		if (GameController.feeverPt >= GameController.GetFeeverMaxPt()) {
+			gameControllerComp_.StartFeever();
+		}
+		
+		// Found on first use, once GameController.Start has renamed GameScene to GameSceneClone.
+		if (comboParent_ == null) {
+			comboParent_ = GameObject.Find ("GameRoot/UI Root/Camera/GameSceneClone/Anchor_TopLeft/PanelUI").transform;
+		}
 		GameObject _go = Instantiate (PrefabHolder.GetEffectCombo ()) as GameObject;
 		
 		_go.transform.parent = comboParent_;

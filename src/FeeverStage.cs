@@ -68,6 +68,7 @@ public class FeeverStage : MonoBehaviour
 				MagnetCoin tmpGameMagnetCoin = tmpGameObjectLink.AddComponent<MagnetCoin> ();
 				tmpGameMagnetCoin._target = GameController.nowPlayer;							// ターゲット
 				tmpGameMagnetCoin.mySpeed = 2.5f;												// 補正値の調整
+				tmpGameMagnetCoin.magnetTime = GameController.Instance.debugMagnetTime;	// 磁石の効果時間
 				tmpGameMagnetCoin.mSpriteTns = tmpTransformCmp.FindChild ("coinSprite");		// コインスプライトをセット
 				
 				// コピー用コンポーネント

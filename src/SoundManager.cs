@@ -147,9 +147,9 @@ public class SoundManager : Singleton<SoundManager>
         if (isWaveTimeMode == false) return;
         if (GameData.currentStatus != GameData.gameStatus.GAME) return;
         
-        // The BGM stopping outside pause means the round has ended: counters reset and the next
-        // stage is built faster.
-        if (!audioSource_bgm.isPlaying && !GameController.isPause) {
+        // The BGM stopping outside pause and feever means the round has ended: counters reset and
+        // the next stage is built faster.
+        if (!audioSource_bgm.isPlaying && !GameController.isPause && !GameController.isFeever) {
             wave_count_ = 0;
 
             zoom_count_ = 0;

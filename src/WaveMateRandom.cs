@@ -37,9 +37,8 @@ public class WaveMateRandom : MonoBehaviour {
 		// changeMateNum_ must not exceed the array length, otherwise the index goes out of range.
 		for(int i = 0; i < changeMateNum_; i++)
 		{
-			// Int Random.Range excludes 300, so this picks from 100 to 299. Above 200 and from 101
-			// to 200 each take about half, and only 100 reaches the last prefab.
-			int num1						  = Random.Range(100, 300); 
+			// Int Random.Range excludes 300, so this picks from 0 to 299: each prefab takes a third.
+			int num1						  = Random.Range(0, 300); 
 			GameObject changeMateGO			  = null; 
 			//1/3でランダム（どこに付けても大丈夫）
 			if(num1 > 200)

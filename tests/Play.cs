@@ -38,6 +38,8 @@ namespace Tests
 			EasyAnalytics.ResetStandIn();
 			ARTPlugin.ResetStandIn();
 			DataManager.isDesbugMode = false;
+			// A new program starts out of feever (a run does not reset it).
+			GameController.isFeever = false;
 		}
 
 		// The player quits and starts the program again: the saved prefs stay.
