@@ -15,11 +15,6 @@ public class UIAtlas : MonoBehaviour
 
 	[SerializeField] protected List<Sprite> mSprites = new List<Sprite>();
 
-	public List<Sprite> spriteList
-	{
-		get { return mSprites; }
-	}
-
 	/// <summary>
 	/// The sprite of that name, or null when the atlas has none.
 	/// </summary>

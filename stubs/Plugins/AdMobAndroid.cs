@@ -13,14 +13,12 @@ public enum AdMobAdPlacement
 
 public static class AdMobAndroid
 {
-	public static string PublisherId;
 	public static bool BannerCreated;
 	public static bool BannerVisible;
 
 	public static void init(string publisherId)
 	{
 		Debug.Log("[AdMob] init " + publisherId);
-		PublisherId = publisherId;
 	}
 
 	public static void createBanner(AdMobAndroidAd type, AdMobAdPlacement placement)
@@ -41,7 +39,6 @@ public static class AdMobAndroid
 	/// </summary>
 	public static void ResetStandIn()
 	{
-		PublisherId = null;
 		BannerCreated = false;
 		BannerVisible = false;
 	}

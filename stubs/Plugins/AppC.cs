@@ -51,8 +51,6 @@ public static class AppC
 	public static class Gamers
 	{
 		public static bool Started;
-		public static int LastLeaderboardId;
-		public static int LastScore;
 
 		public static void Start()
 		{
@@ -68,8 +66,6 @@ public static class AppC
 		public static void SetLeaderBoard(int leaderboardId, int score)
 		{
 			Debug.Log("[AppC] Gamers.SetLeaderBoard " + leaderboardId + " " + score);
-			LastLeaderboardId = leaderboardId;
-			LastScore = score;
 		}
 	}
 
@@ -81,7 +77,5 @@ public static class AppC
 		Shown.Clear();
 		Visible = null;
 		Gamers.Started = false;
-		Gamers.LastLeaderboardId = 0;
-		Gamers.LastScore = 0;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the WebViewObject plug-in: loads nothing; it keeps the URL, margins and visibility.
+// Stand-in for the WebViewObject plug-in: loads nothing; it keeps the URL and visibility.
 using System;
 using UnityEngine;
 
@@ -6,7 +6,6 @@ public class WebViewObject : MonoBehaviour
 {
 	public string Url;
 	public bool Visible;
-	public int MarginLeft, MarginTop, MarginRight, MarginBottom;
 
 	public void Init(Action<string> cb)
 	{
@@ -22,10 +21,6 @@ public class WebViewObject : MonoBehaviour
 	public void SetMargins(int left, int top, int right, int bottom)
 	{
 		Debug.Log("[WebView] SetMargins " + left + " " + top + " " + right + " " + bottom);
-		MarginLeft = left;
-		MarginTop = top;
-		MarginRight = right;
-		MarginBottom = bottom;
 	}
 
 	public void SetVisibility(bool v)

@@ -17,16 +17,12 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public float time;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
-		public AudioClip LastOneShot { get; private set; }
 
 		public void Play() { if (clip != null) isPlaying = true; }
 		public void Stop() { isPlaying = false; time = 0; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { LastOneShot = clip; Debug.Log("[Audio] SE " + (clip == null ? "null" : clip.name) + " volume " + volume); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
+		public void PlayOneShot(AudioClip clip) { Debug.Log("[Audio] SE " + (clip == null ? "null" : clip.name) + " volume " + volume); }
 
 		void Advance(float dt)
 		{

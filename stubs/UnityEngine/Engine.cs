@@ -194,9 +194,9 @@ namespace UnityEngine
 		{
 			invokes.Add(new PendingInvoke { target = target, method = method, time = Time.time + time });
 		}
-		internal static void CancelInvokes(MonoBehaviour target, string method)
+		internal static void CancelInvokes(MonoBehaviour target)
 		{
-			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == target);
 		}
 
 		// ---- destroy ----

@@ -27,16 +27,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.ScheduleDestroy(obj, t); }
-		public static void DontDestroyOnLoad(Object target) { }
 		public static Object Instantiate(Object original) { return Engine.Clone(original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Engine.Clone(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.Objects) {
@@ -100,13 +91,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) {
-				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			}
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class
 		{
 			List<T> list = new List<T>();
@@ -167,9 +151,7 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject_.collider; } }
 		public Renderer renderer { get { return gameObject_.renderer; } }
 		public Camera camera { get { return gameObject_.camera; } }
-		public AudioSource audio { get { return gameObject_.GetComponent<AudioSource>(); } }
 		public T GetComponent<T>() where T : class { return gameObject_.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject_.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject_.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject_.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject_.SendMessage(methodName); }
@@ -198,9 +180,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-		public static void print(object message) { Debug.Log(message); }
+		public void CancelInvoke() { Engine.CancelInvokes(this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -217,7 +197,6 @@ namespace UnityEngine
 			get { return Quaternion.Euler(localEuler_); }
 			set { localEuler_ = value.eulerAngles; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Quaternion rotation
 		{
 			get { return parent_ == null ? localRotation : parent_.rotation * localRotation; }
@@ -259,7 +238,6 @@ namespace UnityEngine
 				else Engine.ActivityChanged(gameObject, was);
 			}
 		}
-		public Transform root { get { return parent_ == null ? this : parent_.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return Find(name); }

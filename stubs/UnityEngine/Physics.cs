@@ -45,7 +45,6 @@ namespace UnityEngine
 	{
 		public float radius = 0.5f;
 		public float height = 2f;
-		public int direction = 1;
 		internal override Vector2 Extents { get { return new Vector2(radius * Scale, radius * Scale); } }
 	}
 
@@ -53,7 +52,6 @@ namespace UnityEngine
 	{
 		public float mass = 1f;
 		public bool isKinematic;
-		public bool useGravity;
 		Vector3 force;
 		public void AddForce(Vector3 force) { this.force += force; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -92,7 +90,6 @@ namespace UnityEngine
 	// An orthographic camera: a screen point maps to the world around the camera's position.
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 480f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : deltaTime_; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
@@ -26,13 +25,12 @@ namespace UnityEngine
 			unscaledDeltaTime = real;
 			deltaTime_ = real * timeScale_;
 			time += deltaTime_;
-			realtimeSinceStartup += real;
 			frameCount++;
 		}
 		internal static void Reset()
 		{
 			timeScale_ = 1f;
-			time = deltaTime_ = unscaledDeltaTime = realtimeSinceStartup = 0;
+			time = deltaTime_ = unscaledDeltaTime = 0;
 			frameCount = 0;
 		}
 	}
@@ -41,7 +39,6 @@ namespace UnityEngine
 	{
 		public static bool Quiet;
 		public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (!Quiet) Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
@@ -114,9 +111,7 @@ namespace UnityEngine
 		static bool down;
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButton(int button) { return button == 0 && down; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
 		internal static void QueueTap(Vector3 p) { taps.Add(p); }
 		internal static void QueueKey(KeyCode k) { queuedKeys.Add(k); }
@@ -133,22 +128,14 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
-		static string file;
 
 		public static void SetInt(string key, int value) { values[key] = "i:" + value.ToString(CultureInfo.InvariantCulture); }
-		public static void SetFloat(string key, float value) { values[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { values[key] = "s:" + value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
 			string v;
 			return values.TryGetValue(key, out v) && v.StartsWith("i:") ? int.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
-		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v;
-			return values.TryGetValue(key, out v) && v.StartsWith("f:") ? float.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
 		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
@@ -157,14 +144,11 @@ namespace UnityEngine
 			return values.TryGetValue(key, out v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
 		}
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { if (file != null) SaveFile(file); }
 
 		// One line a value: key, tab, typed value with newlines and tabs escaped.
 		public static void LoadFile(string path)
 		{
-			file = path;
 			values.Clear();
 			if (!File.Exists(path)) return;
 			foreach (string line in File.ReadAllLines(path)) {
