@@ -360,6 +360,20 @@ public class GameController : Singleton<GameController> {
 		if(waveCloneGO != null){
 			Destroy(waveCloneGO);
 		}
+
+		// A feever left by pause and MENU goes with the old run: its stage, the coins its magnet
+		// drew out (their links end with them) and the party's slide.
+		if(feeverStage_ != null){
+			Destroy(feeverStage_);
+		}
+		foreach (PositionCopy feeverCoin in PanelCharacters.GetComponentsInChildren<PositionCopy>()) {
+			Destroy(feeverCoin.gameObject);
+		}
+		TweenPosition feeverTw = playerArrGO.GetComponent<TweenPosition>();
+		if(feeverTw != null){
+			feeverTw.enabled = false;
+			Destroy(feeverTw);
+		}
 		
 		GameObject deadEnemyGO = GameObject.Find("GameSceneClone/Anchor_TopLeft/ScalingObject/DeadEnemyGO");
 		// Destroy takes effect after the frame, so iterating the children while destroying them
@@ -382,6 +396,10 @@ public class GameController : Singleton<GameController> {
 		lifeVal = DataManager.lifeVal;
 		killEnemyCnt = 0;
 		capCoinCnt = 0;
+		// The run starts out of feever, as FinishTwnFeever leaves it.
+		isFeever = false;
+		feeverPt = 0;
+		feeverBGScrollSpeed = 1;
 	
 		
 		// timeScale is set to 1 above and then to myTimeScaleSpeed here, once the run's state has

@@ -259,6 +259,45 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J13_Feever_LeftByPauseAndMenu_TheNextRunStartsOutOfIt()
+		{
+			Run();
+			float home = Find(Party.TrimEnd('/')).transform.localPosition.y;
+			float d = GameController.distance;
+			Host.Wait(0.4f);
+			float speed = GameController.distance - d;
+
+			// Left during the party's slide, then once the feever stage and its magnet coins are out.
+			foreach (bool stageOut in new[] { false, true }) {
+				Host.Wait(2);
+				HitUntilFeever();
+				if (stageOut) {
+					Assert.True(Until(() => Find(Chars + "FeeverStage(Clone)") != null, 1.5f));
+					Host.Wait(0.05f);
+				} else {
+					Host.Wait(0.5f);
+				}
+				Host.Click(UI + "btnPause");
+				Host.Click("DialogRoot/btnMENU");
+				Host.Click("btnPlay");
+
+				// The new run scrolls as usual, with the party at home and no feever left over,
+				// and its first wave comes at 2 s of the music.
+				Host.Wait(1.5f);
+				Assert.False(GameController.isFeever);
+				Assert.Equal(0, GameController.feeverPt);
+				Assert.Null(Find(Chars + "FeeverStage(Clone)"));
+				Assert.Empty(Find(Chars.TrimEnd('/')).GetComponentsInChildren<PositionCopy>());
+				Assert.Equal(home, Find(Party.TrimEnd('/')).transform.localPosition.y, 0);
+				d = GameController.distance;
+				Host.Wait(0.4f);
+				Assert.Equal(1, (GameController.distance - d) / speed, 1);
+				Assert.Null(Wave("EnemyGreen"));
+				Assert.True(Until(() => Wave("EnemyGreen") != null, 0.5f));
+			}
+		}
+
+		[Fact]
 		public void J14_Magnet_FeeverCoinsHomeOnTheLeadForTheMagnetTime()
 		{
 			Run();

@@ -38,7 +38,8 @@ namespace Tests
 			EasyAnalytics.ResetStandIn();
 			ARTPlugin.ResetStandIn();
 			DataManager.isDesbugMode = false;
-			// A new program starts out of feever (a run does not reset it).
+			// A new program starts out of feever; the static outlives Engine.Reset, though each run
+			// also resets it.
 			GameController.isFeever = false;
 		}
 
