@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Example.Inspector;
 
 namespace Example
 {
@@ -36,11 +37,9 @@ namespace Example
 			GameObject uiRoot = Go(gameRoot, "UI Root");
 			uiRoot.transform.localScale = new Vector3(UIScale, UIScale, UIScale);
 			UIRoot root = uiRoot.AddComponent<UIRoot>();
-			root.automatic = false;
 			root.manualHeight = 1280;
 			GameObject cam = Go(uiRoot, "Camera");
 			Camera camera = cam.AddComponent<Camera>();
-			camera.orthographicSize = Screen.height / 2f;
 			GameObject anchor = Go(Go(cam, "GameScene"), "Anchor_TopLeft", -360, 640);
 
 			// The scaled stage: background, clouds, trees, corpses and characters.
@@ -92,15 +91,11 @@ namespace Example
 			GameObject score = Go(hud, "txtScoreRoot", 360, -110);
 			Label(distance, "txtDistanceUnit", "m", 80, 0);
 			hud.AddComponent<UI_TextManager>()
-				.Set("iconZombieTns", Sprite(hud, "iconZombie", "iconZombie", 40, -56, 60, 60).transform)
 				.Set("iconPlayerTns", Sprite(lives, "iconPlayer", "iconPlayer", 0, 0, 50, 50).transform)
 				.Set("iconPlayerRoot", lives.transform)
-				.Set("iconPauseTns", Sprite(hud, "iconPause", "iconPause", 680, -56, 60, 60).transform)
 				.Set("txtZombi", Label(hud, "txtZombi", "0", 40, -100))
 				.Set("txtDistance", Label(distance, "txtDistance", "0", 0, 0))
 				.Set("txtInGameScoreVal_", Label(score, "txtScore", "0", 0, 0))
-				.Set("txtInGameScoreValRoot_", score)
-				.Set("txtDistanceValRoot_", distance)
 				.Set("txtLife", Label(lives, "txtLife", "0", 50, 0))
 				.Set("txtEnemyKillSpriteArr_", digits);
 			GameObject goal = Go(ui, "MeterGoal", 60, -1240);
@@ -110,7 +105,6 @@ namespace Example
 				.Set("iconGoal", Sprite(goal, "iconGoal", "meterGoal_goal", 600, 0, 40, 40).transform);
 			GameObject feever = Go(ui, "MeterFeever", 60, -1190);
 			feever.AddComponent<UIFeevermater>()
-				.Set("materBG", Sprite(feever, "materBG", "meterFeever_bg", 100, 0, 200, 20).transform)
 				.Set("materBar", Sprite(feever, "materBar", "meterFeever_bar", 0, 0, 200, 20).transform);
 			GameObject meter = Go(ui, "MeterDistance", 60, -150);
 			meter.AddComponent<UIMeterDistance>()
@@ -156,8 +150,6 @@ namespace Example
 			}
 		}
 
-		// The game BGM's wave and zoom time codes on the title scene's SoundManager, and the
-		// result BGM (clip 2) that DialogResult plays.
 		// Where a world point is on the screen, through the game camera (for taps).
 		public static Vector3 ScreenPoint(Vector3 world)
 		{
@@ -165,19 +157,6 @@ namespace Example
 		}
 
 		// ---- parts ----
-
-		static GameObject Root(string name)
-		{
-			GameObject go = new GameObject(name);
-			go.SetActive(false);
-			return go;
-		}
-
-		// A prefab root: out of the scene from the start, so its parts get no Awake or Start.
-		static GameObject Asset(string name)
-		{
-			return Engine.Prefab(new GameObject(name));
-		}
 
 		static GameObject Go(GameObject parent, string name, float x = 0, float y = 0)
 		{
@@ -212,12 +191,11 @@ namespace Example
 			return go;
 		}
 
-		static BoxCollider Box(GameObject go, float w, float h)
+		static void Box(GameObject go, float w, float h)
 		{
 			BoxCollider b = go.AddComponent<BoxCollider>();
 			b.size = new Vector3(w, h, 1);
 			b.isTrigger = true;
-			return b;
 		}
 
 		static SphereCollider Sphere(GameObject go, float r)

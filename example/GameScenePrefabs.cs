@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Example.Inspector;
 
 namespace Example
 {
@@ -6,12 +7,10 @@ namespace Example
 	// waves and stages, coins, the feever stage, effects, the stage title and the result screens.
 	public static partial class GameScene
 	{
-		static GameObject[] fugitives;
-
 		// PrefabHolder with everything it hands out.
 		static void Holder(GameObject holder, GameObject gc)
 		{
-			fugitives = new GameObject[3];
+			GameObject[] fugitives = new GameObject[3];
 			for (int i = 0; i < fugitives.Length; i++) {
 				GameObject go = Asset("Fugitive" + i);
 				Mate(go, i);
@@ -41,10 +40,8 @@ namespace Example
 			holder.AddComponent<PrefabHolder>()
 				.Set("attentionSprite", attention)
 				.Set("Fugitive_go0", fugitives[0]).Set("Fugitive_go1", fugitives[1]).Set("Fugitive_go2", fugitives[2])
-				.Set("dropCoin_go", DropCoin(Asset("DropCoin"), 0, 0))
 				.Set("stayCoin_go", Coin(Asset("StayCoin"), 0, 0))
 				.Set("getCoin_go", getCoin)
-				.Set("dialogGO", Fx("dialog", "imgDialog_bg", 0, 400))
 				.Set("resultBoard", ResultBoard(gc))
 				.Set("gameOverGO", Fx("GameOver", "txtGameOver", 0, 400))
 				.Set("effectMagnetPlayer", Fx("effectMagnetPlayer", "effectMagnet", 0, 80))
@@ -52,22 +49,17 @@ namespace Example
 				.Set("effectEnemyDeadGreen", Fx("effectEnemyDeadGreen", "effectDeadGreen", 0, 600))
 				.Set("effectEnemyDeadRed", Fx("effectEnemyDeadRed", "effectDeadRed", 0, 600))
 				.Set("effectEnemyDeadBig", Fx("effectEnemyDeadBig", "effectDeadBig", 0, 600))
-				.Set("effectEnemyDeadHha", Fx("effectEnemyDeadHha", "effectDeadHha", 0, 600))
 				.Set("effectPickStart", Fx("effectPickStar", "effectPickStar", 0.5f, 60))
 				.Set("effectBloodBlue", Blood("effectBloodBlue"))
 				.Set("effectBloodRed", Blood("effectBloodRed"))
 				.Set("effectHeart", heart)
 				.Set("effectOpeningBat", Fx("effectOpeningBat", "effectBat", 1.5f, 120))
 				.Set("effectCombo", combo)
-				.Set("effectEnemyPt", Fx("effectEnemyPt", "txtNum0", 0.8f, 40))
-				.Set("meter", Fx("meter", "meter", 0, 60))
-				.Set("effectHitRed", Fx("effectHitRed", "effectHitRed", 0.3f, 60))
 				.Set("bgTree1", Trees("bgTree1", "graveyard"))
 				.Set("bgTree2", Trees("bgTree2", "maerchen"))
 				.Set("bgTree3", Trees("bgTree3", "street"))
 				.Set("stageTitle", StageTitle())
-				.Set("dialogHiScore", HiScoreDialog())
-				.Set("enemyAtlas", atlas);
+				.Set("dialogHiScore", HiScoreDialog());
 		}
 
 		// ---- characters ----
@@ -90,7 +82,7 @@ namespace Example
 		}
 
 		// A fugitive (fugitive0/1/2 sprite): a mate to rescue, or a player once placed in the party.
-		static Fugitive Mate(GameObject go, int n)
+		static void Mate(GameObject go, int n)
 		{
 			go.tag = "Player";
 			Body(go, false);
@@ -98,9 +90,8 @@ namespace Example
 			c.radius = 30;
 			c.isTrigger = true;
 			Sprite(go, "chara", "fugitive" + n + "Walk_0001", 0, 0, 60, 90);
-			Fugitive f = go.AddComponent<Fugitive>();
+			go.AddComponent<Fugitive>();
 			go.AddComponent<MateCollider>();
-			return f;
 		}
 
 		static EnemyNormal StopAndGo(EnemyNormal e, string stop)
@@ -207,7 +198,6 @@ namespace Example
 				GameObject go = Asset("GameStage" + (i + 1));
 				GameStage stage = go.AddComponent<GameStage>();
 				stage.waves = orders[i];
-				stage.useWave = w;
 				stage.waveRndStr = new string[0];
 				stages[i] = go;
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 
@@ -35,11 +34,11 @@ namespace Example
 			}
 			string arg = w.Length > 1 ? w[1].Trim() : "";
 			float x, y;
-			string[] xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			switch (w[0]) {
 			case "click":
 				return Click(arg);
 			case "tap":
+				string[] xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				if (xy.Length != 2 || !Number(xy[0], out x) || !Number(xy[1], out y)) {
 					return "usage: tap X Y";
 				}
@@ -133,13 +132,13 @@ namespace Example
 			}
 			UIWidget w = go.GetComponent<UIWidget>();
 			if (w != null && w.enabled) {
-				string[] parts = PathOf(go).Split(new[] { '/' }, 3);
-				string rest = parts[parts.Length - 1];
+				string path = PathOf(go);
+				string[] parts = path.Split(new[] { '/' }, 3);
 				if (parts.Length == 3 && parts[0] + "/" + parts[1] != head) {
 					head = parts[0] + "/" + parts[1];
 					sb.AppendLine(head + "/");
 				}
-				sb.Append(parts.Length == 3 ? "  " + rest : PathOf(go));
+				sb.Append(parts.Length == 3 ? "  " + parts[2] : path);
 				if (w is UILabel) {
 					sb.Append(" \"").Append(((UILabel)w).text).Append('"');
 				}
@@ -154,7 +153,6 @@ namespace Example
 		}
 
 		// Game state, sound and ads: what a player hears and sees outside the widgets.
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static string Status()
 		{
 			StringBuilder sb = new StringBuilder("== " + GameData.currentStatus + ", timeScale " + Time.timeScale);
@@ -201,7 +199,7 @@ namespace Example
 		}
 
 		// The object's path from its UI camera down (the whole path when it has none).
-		public static string PathOf(GameObject go)
+		static string PathOf(GameObject go)
 		{
 			string path = go.name;
 			for (Transform t = go.transform.parent; t != null; t = t.parent) {

@@ -1,11 +1,12 @@
 using UnityEngine;
+using static Example.Inspector;
 
 namespace Example
 {
 	// Builds the title scene as the scripts find it: the managers (SoundManager, DataManager,
 	// SceneManager), TitleRoot/UI Root/Camera with the title, briefing (menu), ticket, setting and
-	// loading screens, SystemInit, and the dialog prefabs SetDialogGO instantiates. Sprites, the
-	// atlas and the clips are blank placeholders with names (and lengths).
+	// loading screens, SystemInit, and the dialog prefabs SetDialogGO instantiates. Sprites and
+	// the clips are blank placeholders with names (and lengths).
 	public static class TitleScene
 	{
 		// The game BGM (clip 1) lasts 90 s; a wave every 4 s from 2 s, then an end marker; zooms
@@ -14,16 +15,8 @@ namespace Example
 			2, 6, 10, 14, 18, 22, 26, 30, 34, 38, 42, 46, 50, 54, 58, 62, 66, 70, 74, 78, 82, 86, 9999 };
 		static readonly string[] ZoomTimeCodes = { "12,0.7,1.5", "40,0.9,1.5", "70,0.8,1.5", "999,1,1" };
 
-		static UIAtlas atlas;
-
 		public static void Build()
 		{
-			atlas = Asset("TitleAtlas").AddComponent<UIAtlas>();
-			foreach (string s in new[] { "iconSoundON", "iconSoundOFF", "iconSEON", "iconSEOFF", "txtJaPurchaseAD",
-				"txtJaPurchaseTicket5", "txtJaPurchaseTicket12", "txtJaPurchaseTicket20", "txtJaPurchaseTicket30" }) {
-				AtlasSprite(s);
-			}
-
 			// Roots are built inactive and switched on at the end, as a scene load wakes them all at
 			// once; creation order is Start order: sound and data before SceneManager.
 			GameObject sound = Root("SoundManager");
@@ -35,8 +28,6 @@ namespace Example
 			SoundManager sm = sound.AddComponent<SoundManager>();
 			sm.bgm_clips = new[] { new AudioClip("bgm_title", 32f), new AudioClip("bgm_game", 90f), new AudioClip("bgm_result", 24f) };
 			sm.dead_clips = Clips("se_dead", 0.6f, 2);
-			sm.gOver_clips = new AudioClip("se_gameover", 2.5f);
-			sm.newRecord_clips = new AudioClip("se_newrecord", 2f);
 			sm.clickSE_clip = new AudioClip("se_click", 0.2f);
 			sm.clickSE_btnPlay_clip = new AudioClip("se_btnPlay", 0.8f);
 			sm.clickSE_btnSetOnOff_clip = new AudioClip("se_btnSetOnOff", 0.2f);
@@ -56,7 +47,7 @@ namespace Example
 			scalable.manualWidth = 640;
 			scalable.manualHeight = 960;
 			GameObject cam = Inspector.Child(uiRoot, "Camera");
-			cam.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
+			cam.AddComponent<Camera>();
 
 			// Title screen.
 			GameObject titleGO = Inspector.Child(cam, "TitleScene");
@@ -107,7 +98,7 @@ namespace Example
 			briefing.AddComponent<BF_TxtManager>()
 				.Set("iconCoin_", iconCoin.gameObject).Set("btnLvUp_", btnLvUp).Set("btnLvMax_", btnLvMax.gameObject)
 				.Set("myCoinValLabel_", coin).Set("myNextLvUpCoinLabel_", next).Set("myLvValLabel_", lv)
-				.Set("myTicketLabel_", tickets).Set("myTicketMinusLabel_", minus)
+				.Set("myTicketMinusLabel_", minus)
 				.Set("btnTicketPurchase", btnTicket).Set("txtImgTicketPurchase", txtTicket.gameObject);
 			briefing.SetActive(false);
 
@@ -155,7 +146,6 @@ namespace Example
 				.Set("paretGO_titleScene_", ba)
 				.Set("dialogLvUpGO", LvUpDialog())
 				.Set("dialogNotCoinLvUpGO", Dialog("dialogNotCoinLvUp", "txtJaNotCoinLvUp", true))
-				.Set("dialogNotCoinGO", Dialog("dialogNotCoin", "txtJaNotCoin", true))
 				.Set("dialogNotTicketGO", Cancel(Dialog("dialogNotTicket", "txtJaNotTicket", false)))
 				.Set("dialogPauseGO", PauseDialog())
 				.Set("dialogRestoreOK", Dialog("dialogRestoreOK", "txtJaRestoreOK", true))
@@ -163,8 +153,8 @@ namespace Example
 				.Set("dialogTutorial1", TutorialDialog(1))
 				.Set("dialogTutorial2", TutorialDialog(2))
 				.Set("dialogNotNetConnect", Dialog("dialogNotNetConnect", "txtJaNotNetConnect", true))
-				.Set("BtnAppCWallGO", Prefab(AppCWallButton()))
-				.Set("blcakScreenGO", Prefab(Sprite(Asset("blackScreen"), null, "blackScreen").gameObject))
+				.Set("BtnAppCWallGO", AppCWallButton())
+				.Set("blcakScreenGO", Sprite(Asset("blackScreen"), null, "blackScreen").gameObject)
 				.Set("dialogPurchaseTicketGO", PurchaseDialog())
 				.Set("dialogExitAppGO", Cancel(Dialog("dialogExitApp", "txtJaExitApp", false)));
 			scene.AddComponent<WebViewManager>().Set("url_", "http://ad.studio.example/zombie/strip.html");
@@ -189,7 +179,7 @@ namespace Example
 			Sprite(root, "imgDialogBG", "imgDialog_bg");
 			Sprite(root, "txtImg", text);
 			Button(root, "btnOK", "btnOK", go, ok ? "DestroyGO" : null);
-			return Prefab(go);
+			return go;
 		}
 
 		// Adds dialogRoot/btnCancel, which closes the dialog (btnOK gets its action from the script).
@@ -207,7 +197,7 @@ namespace Example
 			Sprite(root, "imgDialogBG", "imgDialog_bg");
 			Sprite(Inspector.Child(root, "txtImgNotTicketRoot"), "txtImgPurTicket", "txtJaPurchaseAD");
 			Button(root, "btnOK", "btnOK", go, "DestroyGO");
-			return Prefab(go);
+			return go;
 		}
 
 		// Pause: DialogRoot/btnRESUME and DialogRoot/btnMENU get their actions from SetDialogGO.
@@ -221,7 +211,7 @@ namespace Example
 			foreach (string b in new[] { "btnRESUME", "btnMENU" }) {
 				Sprite(root, b, b).gameObject.AddComponent<BtnClickSound>();
 			}
-			return Prefab(go);
+			return go;
 		}
 
 		// Tutorial n: its OK saves the checkbox state and closes; Dialogtutorial adds TutorialDsp.
@@ -237,7 +227,7 @@ namespace Example
 			Inspector.Click(btnOK, go, "DestroyGO");
 			go.AddComponent<Dialogtutorial>().Set("myTutorialNum_", n).Set("checkBoxUI_", check).Set("btnOKSprite_", btnOK);
 			go.AddComponent<DialogDestroyBtn>();
-			return Prefab(go);
+			return go;
 		}
 
 		static GameObject LvUpDialog()
@@ -250,12 +240,11 @@ namespace Example
 				stars[i] = Sprite(go, "star" + i, "imgLvUp_star").gameObject;
 			}
 			go.AddComponent<LvUpAnimeManager>()
-				.Set("wipeCircleGO", Sprite(go, "wipeCircle", "imgLvUp_wipeCircle").gameObject)
 				.Set("pandaSpriteGO", panda.gameObject).Set("starArr_", stars)
 				.Set("lvUpTxtGO_", Sprite(go, "txtLvUp", "txtLvUp").gameObject)
 				.Set("lvUpAudioClip_", new AudioClip("se_lvup", 1.5f));
 			Button(go, "btnOK", "btnOK", go, "DestroyDialog");
-			return Prefab(go);
+			return go;
 		}
 
 		static GameObject AppCWallButton()
@@ -269,26 +258,6 @@ namespace Example
 
 		// ---- parts ----
 
-		static GameObject Root(string name)
-		{
-			GameObject go = new GameObject(name);
-			go.SetActive(false);
-			return go;
-		}
-
-		// An object that is built, then turned into a prefab asset (active, out of the scene).
-		static GameObject Asset(string name)
-		{
-			return Root(name);
-		}
-
-		static GameObject Prefab(GameObject go)
-		{
-			Engine.Prefab(go);
-			go.SetActive(true);
-			return go;
-		}
-
 		static AudioClip[] Clips(string name, float length, int count)
 		{
 			AudioClip[] clips = new AudioClip[count];
@@ -298,21 +267,12 @@ namespace Example
 			return clips;
 		}
 
-		static void AtlasSprite(string name)
-		{
-			if (atlas.GetSprite(name) == null) {
-				atlas.AddSprite(name, new Rect(0, 0, 64, 64));
-			}
-		}
-
 		// A sprite on a new child (or on the object itself when name is null).
 		static UISprite Sprite(GameObject parent, string name, string sprite)
 		{
 			GameObject go = name == null ? parent : Inspector.Child(parent, name);
 			UISprite s = go.AddComponent<UISprite>();
-			s.atlas = atlas;
 			s.spriteName = sprite;
-			AtlasSprite(sprite);
 			return s;
 		}
 

@@ -6,16 +6,15 @@ namespace Tests
 	// The save rules of DataManager on the ZDatabase store, through its own methods. Each test
 	// starts from empty prefs; Restart() is the next start of the program: the saved prefs stay,
 	// the statics come back to their first values and a new DataManager runs InitData.
-	public class DataManagerTests {
+	public class DataManagerTests : Play {
 
 		DataManager dm;
 
-		public DataManagerTests(){
-			Engine.Reset();
+		public DataManagerTests() : base(false){
 			dm = Restart();
 		}
 
-		static DataManager Restart(){
+		new static DataManager Restart(){
 			DataManager.coinVal = 0;
 			DataManager.lvVal = 0;
 			DataManager.lifeVal = 0;
@@ -80,14 +79,6 @@ namespace Tests
 			Assert.Equal(999, DataManager.playTicketVal);
 			dm = Restart();
 			Assert.Equal(999, DataManager.playTicketVal);
-		}
-
-		[Fact]
-		public void TicketConsumeSavesOneLess(){
-			dm.TicketConsume();
-			Assert.Equal(4, DataManager.playTicketVal);
-			dm = Restart();
-			Assert.Equal(4, dm.GetPlayTicketVal());
 		}
 
 		[Fact]

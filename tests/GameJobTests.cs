@@ -19,7 +19,6 @@ namespace Tests
 		// Title, menu, play: a run at that level, the tutorial already seen unless asked.
 		static void PlayFromMenu(int level, bool tutorialSeen)
 		{
-			Debug.Quiet = true;
 			if (tutorialSeen) {
 				PlayerPrefs.SetInt("tutorial1", 1);
 				PlayerPrefs.SetInt("tutorial2", 1);

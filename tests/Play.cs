@@ -38,6 +38,7 @@ namespace Tests
 			EasyAnalytics.ResetStandIn();
 			ARTPlugin.ResetStandIn();
 			DataManager.isDesbugMode = false;
+			Debug.Quiet = true;
 			// A new program starts out of feever; the static outlives Engine.Reset, though each run
 			// also resets it.
 			GameController.isFeever = false;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha: fades the alpha of the UIWidget (or else the UIPanel) on its object.
+// Stand-in for NGUI's TweenAlpha: fades the alpha of the UIWidget on its object.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -14,11 +14,6 @@ public class TweenAlpha : UITweener
 			Color c = widget.color;
 			c.a = value;
 			widget.color = c;
-			return;
-		}
-		UIPanel panel = GetComponent<UIPanel>();
-		if (panel != null) {
-			panel.alpha = value;
 		}
 	}
 }

@@ -9,7 +9,6 @@ public class UIAtlas : MonoBehaviour
 	public class Sprite
 	{
 		public string name = "";
-		public Rect outer;
 		public Rect inner;
 	}
 
@@ -29,13 +28,12 @@ public class UIAtlas : MonoBehaviour
 	}
 
 	/// <summary>
-	/// For the host: adds a sprite of that name with the same outer and inner rect.
+	/// For the host: adds a sprite of that name with the inner rect.
 	/// </summary>
 	public Sprite AddSprite(string name, Rect rect)
 	{
 		Sprite sp = new Sprite();
 		sp.name = name;
-		sp.outer = rect;
 		sp.inner = rect;
 		mSprites.Add(sp);
 		return sp;

@@ -8,7 +8,6 @@ public class UISprite : UIWidget
 		Simple,
 		Sliced,
 		Tiled,
-		Filled,
 	}
 
 	[SerializeField] protected UIAtlas mAtlas;

@@ -11,8 +11,6 @@ public abstract class UITweener : MonoBehaviour
 		EaseIn,
 		EaseOut,
 		EaseInOut,
-		BounceIn,
-		BounceOut,
 	}
 
 	public Method method = Method.Linear;
@@ -40,9 +38,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 
 		float factor = (duration > 0f) ? (mElapsed - delay) / duration : 1f;
-		if (factor < 0f) {
-			factor = 0f;
-		}
 		if (factor >= 1f) {
 			OnUpdate(1f);
 			enabled = false;
@@ -63,34 +58,9 @@ public abstract class UITweener : MonoBehaviour
 			return (float)Math.Sin(t * Math.PI * 0.5);
 		case Method.EaseInOut:
 			return (1f - (float)Math.Cos(t * Math.PI)) * 0.5f;
-		case Method.BounceIn:
-			return 1f - Bounce(1f - t);
-		case Method.BounceOut:
-			return Bounce(t);
 		default:
 			return t;
 		}
-	}
-
-	/// <summary>
-	/// Bounce that settles at 1: three falling arcs of shrinking height.
-	/// </summary>
-	static float Bounce(float t)
-	{
-		const float k = 7.5625f;
-		if (t < 1f / 2.75f) {
-			return k * t * t;
-		}
-		if (t < 2f / 2.75f) {
-			t -= 1.5f / 2.75f;
-			return k * t * t + 0.75f;
-		}
-		if (t < 2.5f / 2.75f) {
-			t -= 2.25f / 2.75f;
-			return k * t * t + 0.9375f;
-		}
-		t -= 2.625f / 2.75f;
-		return k * t * t + 0.984375f;
 	}
 
 	/// <summary>

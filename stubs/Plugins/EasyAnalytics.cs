@@ -1,4 +1,4 @@
-// Stand-in for the EasyAnalytics (Google Analytics) plug-in: sends nothing; it keeps the views and events.
+// Stand-in for the EasyAnalytics (Google Analytics) plug-in: sends nothing; it keeps the views and logs the events.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,7 +19,6 @@ public class EasyAnalytics
 
 	public string TrackingId;
 	public readonly List<string> Views = new List<string>();
-	public readonly List<(string category, string action, string label, int value)> Events = new List<(string category, string action, string label, int value)>();
 
 	public void trackerWithTrackingId(string trackingId)
 	{
@@ -36,7 +35,6 @@ public class EasyAnalytics
 	public void sendEventWith(string category, string action, string label, int value)
 	{
 		Debug.Log("[EasyAnalytics] sendEventWith " + category + " " + action + " " + label + " " + value);
-		Events.Add((category, action, label, value));
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static float fixedAccumulator;
 
-		public const float FrameTime = 1f / 60f;
+		const float FrameTime = 1f / 60f;
 		public static bool QuitRequested { get; internal set; }
 		// Exceptions thrown by the scripts: logged, as the player does, and kept for the tests.
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -136,7 +136,8 @@ namespace UnityEngine
 					return true;
 				}
 			}
-			object[] args = chosen.GetParameters().Length == 0 ? null : new object[] { chosen.GetParameters()[0].ParameterType.IsValueType && arg == null ? Activator.CreateInstance(chosen.GetParameters()[0].ParameterType) : arg };
+			ParameterInfo[] pars = chosen.GetParameters();
+			object[] args = pars.Length == 0 ? null : new object[] { pars[0].ParameterType.IsValueType && arg == null ? Activator.CreateInstance(pars[0].ParameterType) : arg };
 			try {
 				chosen.Invoke(c, args);
 			}
@@ -163,7 +164,7 @@ namespace UnityEngine
 		internal static void Awaken(Component c)
 		{
 			Behaviour b = c as Behaviour;
-			if (b == null || b.destroyed) return;
+			if (b == null) return;
 			if (!b.awoken) {
 				b.awoken = true;
 				Call(b, "Awake");
@@ -205,16 +206,15 @@ namespace UnityEngine
 			if (obj == null) return;
 			pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-		public static void DestroyNow(Object obj)
+		static void DestroyNow(Object obj)
 		{
 			if (obj == null) return;
 			GameObject go = obj as GameObject;
 			if (obj is Transform) go = ((Transform)obj).gameObject;
 			if (go != null) {
-				bool active = go.activeInHierarchy;
 				foreach (GameObject g in Subtree(go)) {
 					foreach (Component c in g.components.ToArray()) {
-						if (active && c is Behaviour && ((Behaviour)c).enabled && ((Behaviour)c).awoken && g.activeInHierarchy) Call(c, "OnDisable");
+						if (c is Behaviour && ((Behaviour)c).enabled && ((Behaviour)c).awoken && g.activeInHierarchy) Call(c, "OnDisable");
 						if (c is Behaviour && ((Behaviour)c).awoken) Call(c, "OnDestroy");
 						c.destroyed = true;
 					}
@@ -311,7 +311,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components) {
 					Behaviour b = c as Behaviour;
-					if (b != null && b.enabled && !b.destroyed) list.Add(b);
+					if (b != null && b.enabled) list.Add(b);
 				}
 			}
 			return list;
@@ -346,7 +346,7 @@ namespace UnityEngine
 				}
 			}
 			fixedAccumulator += Time.deltaTime;
-			while (fixedAccumulator >= Time.fixedDeltaTime && Time.timeScale > 0) {
+			while (fixedAccumulator >= Time.fixedDeltaTime) {
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.inFixedStep = true;
 				Each(Behaviours(), "FixedUpdate");

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 		public static implicit operator bool(Object exists) { return !IsNull(exists); }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
-		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -110,18 +109,18 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+		// Inactive objects and what is under them are left out.
+		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			List<T> list = new List<T>();
-			Collect(this, includeInactive, list);
+			Collect(this, list);
 			return list.ToArray();
 		}
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> list) where T : class
+		static void Collect<T>(GameObject go, List<T> list) where T : class
 		{
-			if (!includeInactive && !go.activeSelf) return;
+			if (!go.activeSelf) return;
 			list.AddRange(go.GetComponents<T>());
-			foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
+			foreach (Transform child in go.transform.children) Collect(child.gameObject, list);
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -142,21 +141,19 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		internal GameObject gameObject_;
-		public GameObject gameObject { get { return gameObject_; } internal set { gameObject_ = value; } }
-		public Transform transform { get { return gameObject_.transform; } }
-		public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
-		public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
-		public Rigidbody rigidbody { get { return gameObject_.rigidbody; } }
-		public Collider collider { get { return gameObject_.collider; } }
-		public Renderer renderer { get { return gameObject_.renderer; } }
-		public Camera camera { get { return gameObject_.camera; } }
-		public T GetComponent<T>() where T : class { return gameObject_.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return gameObject_.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return gameObject_.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject_.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject_.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject_.SendMessage(methodName, value, options); }
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
+		public Collider collider { get { return gameObject.collider; } }
+		public Renderer renderer { get { return gameObject.renderer; } }
+		public Camera camera { get { return gameObject.camera; } }
+		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
+		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
+		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -174,7 +171,7 @@ namespace UnityEngine
 				}
 			}
 		}
-		internal bool Running { get { return enabled_ && !destroyed && gameObject_.activeInHierarchy; } }
+		internal bool Running { get { return enabled_ && !destroyed && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -251,7 +248,6 @@ namespace UnityEngine
 			return t;
 		}
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-		internal string Path { get { return parent_ == null ? name : parent_.Path + "/" + name; } }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics, renderer and camera, plain: forces move a body for
-// one fixed step, colliders are circles or rectangles in world x/y, and overlaps raise the
-// trigger and collision messages.
+// one fixed step, colliders are circles, upright capsules or rectangles in world x/y, and overlaps
+// raise the trigger and collision messages.
 using System;
 using System.Collections.Generic;
 
@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 		public Rigidbody attachedRigidbody
 		{
 			get {
@@ -21,9 +20,10 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		internal Vector3 Center { get { return transform.TransformPoint(center); } }
-		// Half sizes in world units: a circle has x == y and round true.
+		// Half sizes in world units: a circle has x == y and round true; a capsule is a circle drawn
+		// along an upright segment of half length Segment.
 		internal virtual Vector2 Extents { get { return new Vector2(0, 0); } }
+		internal virtual float Segment { get { return 0; } }
 		internal virtual bool Round { get { return true; } }
 		protected float Scale { get { Vector3 s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
 	}
@@ -46,6 +46,7 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public float height = 2f;
 		internal override Vector2 Extents { get { return new Vector2(radius * Scale, radius * Scale); } }
+		internal override float Segment { get { return Math.Max(height / 2 - radius, 0) * Scale; } }
 	}
 
 	public class Rigidbody : Component
@@ -58,8 +59,9 @@ namespace UnityEngine
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
 			Vector3 d = transform.position - explosionPosition;
-			if (explosionRadius > 0 && d.magnitude > explosionRadius) return;
-			AddForce(d.normalized * explosionForce);
+			if (explosionRadius <= 0) { AddForce(d.normalized * explosionForce); return; }
+			// The force falls off with distance, to nothing at the radius.
+			if (d.magnitude < explosionRadius) AddForce(d.normalized * explosionForce * (1 - d.magnitude / explosionRadius));
 		}
 		// Moves the body by force / mass (units per second) for the step.
 		internal void Step(float dt)
@@ -73,13 +75,10 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class ControllerColliderHit
 	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Renderer : Component
@@ -131,13 +130,14 @@ namespace UnityEngine
 			public Collider c;
 			public Vector3 center;
 			public Vector2 ext;
+			public float seg;
 			public bool round;
 			public Rigidbody body;
 		}
 
 		static bool Overlap(Shape a, Shape b)
 		{
-			float dx = Math.Abs(a.center.x - b.center.x), dy = Math.Abs(a.center.y - b.center.y);
+			float dx = Math.Abs(a.center.x - b.center.x), dy = Math.Max(Math.Abs(a.center.y - b.center.y) - a.seg - b.seg, 0);
 			if (a.round && b.round) return dx * dx + dy * dy < (a.ext.x + b.ext.x) * (a.ext.x + b.ext.x);
 			if (!a.round && !b.round) return dx < a.ext.x + b.ext.x && dy < a.ext.y + b.ext.y;
 			Vector2 box = a.round ? b.ext : a.ext;
@@ -157,7 +157,7 @@ namespace UnityEngine
 			foreach (GameObject go in world.ToArray()) {
 				if (!go.activeInHierarchy) continue;
 				foreach (Collider c in go.GetComponents<Collider>()) {
-					if (c.enabled) shapes.Add(new Shape { c = c, center = c.Center, ext = c.Extents, round = c.Round, body = c.attachedRigidbody });
+					if (c.enabled) shapes.Add(new Shape { c = c, center = c.transform.position, ext = c.Extents, seg = c.Segment, round = c.Round, body = c.attachedRigidbody });
 				}
 			}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
@@ -165,7 +165,7 @@ namespace UnityEngine
 			for (int i = 0; i < shapes.Count; i++) {
 				for (int j = i + 1; j < shapes.Count; j++) {
 					Shape sa = shapes[i], sb = shapes[j];
-					if ((sa.body == null && sb.body == null) || sa.body == sb.body || !Overlap(sa, sb)) continue;
+					if (sa.body == sb.body || !Overlap(sa, sb)) continue;
 					Collider a = sa.c, b = sb.c;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);

@@ -9,29 +9,25 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float timeScale_ = 1f;
 		internal static bool inFixedStep;
 		static float deltaTime_;
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : deltaTime_; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float timeScale { get { return timeScale_; } set { timeScale_ = value; } }
+		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance(float real)
 		{
 			unscaledDeltaTime = real;
-			deltaTime_ = real * timeScale_;
+			deltaTime_ = real * timeScale;
 			time += deltaTime_;
-			frameCount++;
 		}
 		internal static void Reset()
 		{
-			timeScale_ = 1f;
+			timeScale = 1f;
 			time = deltaTime_ = unscaledDeltaTime = 0;
-			frameCount = 0;
 		}
 	}
 
@@ -42,24 +38,22 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Unknown, Portrait }
 
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 640;
-		public static int height { get; private set; } = 960;
+		public static int width { get; } = 640;
+		public static int height { get; } = 960;
 		public static int sleepTimeout { get; set; }
 		public static ScreenOrientation orientation { get; set; }
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -88,20 +82,18 @@ namespace UnityEngine
 		readonly string level;
 		public float progress { get; private set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public bool isDone { get; private set; }
 		internal AsyncOperation(string level) { this.level = level; }
 		internal void Tick()
 		{
 			if (progress < 0.9f) { progress = Math.Min(0.9f, progress + 0.3f); return; }
-			if (!allowSceneActivation || isDone) return;
+			if (!allowSceneActivation) return;
 			Engine.loads.Remove(this);
 			Engine.BuildScene(level);
 			progress = 1f;
-			isDone = true;
 		}
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
@@ -174,8 +166,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class GUILayoutOption { }
-
 	// OnGUI draws nothing: buttons and labels are recorded, and a button the host pressed returns
 	// true once.
 	public static class GUI
@@ -191,12 +181,12 @@ namespace UnityEngine
 		}
 		public static void Label(Rect position, string text) { pass.Add(text); }
 		internal static void BeginPass() { pass = new List<string>(); }
-		internal static void EndPass() { if (pass.Count > 0 || Drawn.Count > 0) Drawn = pass; }
+		internal static void EndPass() { Drawn = pass; }
 		internal static void Reset() { pressed.Clear(); pass.Clear(); Drawn = new List<string>(); }
 	}
 
 	public static class GUILayout
 	{
-		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(new Rect(), text); }
+		public static void Label(string text) { GUI.Label(new Rect(), text); }
 	}
 }
