@@ -92,9 +92,11 @@ namespace Example
 			Engine.Frame();
 		}
 
+		// Pressed for one frame, then let go for one.
 		public static void Back()
 		{
 			Engine.PressKey(KeyCode.Escape);
+			Engine.Frame();
 			Engine.Frame();
 		}
 

@@ -9,10 +9,10 @@ namespace Example
 	// the clips are blank placeholders with names (and lengths).
 	public static class TitleScene
 	{
-		// The game BGM (clip 1) lasts 90 s; a wave every 4 s from 2 s, then an end marker; zooms
-		// "time,scale,duration", the last one only ends the list.
+		// The game BGM (clip 1) lasts 90 s; a wave every 4 s from 2 s; zooms "time,scale,duration",
+		// the last one only ends the list.
 		static readonly float[] WaveTimeCodes = {
-			2, 6, 10, 14, 18, 22, 26, 30, 34, 38, 42, 46, 50, 54, 58, 62, 66, 70, 74, 78, 82, 86, 9999 };
+			2, 6, 10, 14, 18, 22, 26, 30, 34, 38, 42, 46, 50, 54, 58, 62, 66, 70, 74, 78, 82, 86 };
 		static readonly string[] ZoomTimeCodes = { "12,0.7,1.5", "40,0.9,1.5", "70,0.8,1.5", "999,1,1" };
 
 		public static void Build()

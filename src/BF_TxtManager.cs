@@ -32,8 +32,7 @@ public class BF_TxtManager : MonoBehaviour {
 		UpdateStatus(DataManager.lvVal);
 		
 		CheckNowLevel();
-		// The ticket-minus label starts hidden with both tweens stopped. TicketMinusDsp re-enables
-		// only the tweens, not the label.
+		// The ticket-minus label starts hidden with both tweens stopped; TicketMinusDsp shows it.
 		myTicketMinusLabel_.enabled = false;
 		myTicketMinusLabel_.GetComponent<TweenAlpha>().enabled = false;
 		myTicketMinusLabel_.GetComponent<TweenPosition>().enabled = false;
@@ -177,6 +176,7 @@ public class BF_TxtManager : MonoBehaviour {
 	}
 	
 	public void TicketMinusDsp(){
+		myTicketMinusLabel_.enabled = true;
 		myTicketMinusLabel_.GetComponent<TweenAlpha>().enabled = true;
 		myTicketMinusLabel_.GetComponent<TweenPosition>().enabled = true;
 	}

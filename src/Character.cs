@@ -566,8 +566,7 @@ public class Character : MonoBehaviour {
 			return;
 		}
 		
-		// Truncated to an int, so fractional amounts lose their fraction before subtracting.
-		hit_point -= (int)_damage;
+		hit_point -= _damage;
 		
 		// Can re-enter DEAD and run CharaDead again if damage arrives after death.
 		if(hit_point <= 0){
@@ -625,8 +624,8 @@ public class Character : MonoBehaviour {
 	
 	public void Burn (int _damage, float _duration) {
 
-		// Integer division, so 25 becomes 2 per second, and damage under 10 burns for nothing.
-		burnDamage = _damage/10;
+		// A tenth of the damage per second, e.g. 25 burns 2.5 a second.
+		burnDamage = _damage/10f;
 		burnDration = _duration;
 		SetStatus(status.BURN);
 		// The immediate hit is scaled by one frame's time.

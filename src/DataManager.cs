@@ -429,9 +429,8 @@ public class DataManager : MonoBehaviour {
 	//------------------------------
 	public void SetLastSaveTime(System.DateTime tmpTime){
 
-		// Stored with DateTime.ToString and read back with DateTime.Parse, so both depend on the
-		// current culture's date format.
-		MonoSingleton<ZDatabase>.instance.WriteEnc("lastSaveTime",tmpTime.ToString());
+		// Stored in the round-trip form, which DateTime.Parse reads back in any culture.
+		MonoSingleton<ZDatabase>.instance.WriteEnc("lastSaveTime",tmpTime.ToString("o"));
 		
 		lastSaveTime = System.DateTime.Parse(MonoSingleton<ZDatabase>.instance.ReadEncString("lastSaveTime"));
 		

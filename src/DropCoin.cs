@@ -25,6 +25,7 @@ public class DropCoin : MonoBehaviour {
 	
 	public void ExitArea(){
 		Debug.Log ("-------- coin --  ExitArea ---- ");
+		Destroy (tmpCoinGO);
 		Destroy (gameObject);
 	}
 }

@@ -79,6 +79,7 @@ public class EnemyMoguri : EnemyNormal {
 				}
 			} else if( myActionNum_ == 2 ) {
 				myActionNum_ = 3;
+				isWait = false;
 			}
 			
 			

@@ -142,10 +142,10 @@ public class EnemyNormal : EnemyBase
 
 			// Percent of the playfield height, negative going down: with sprite height 80, scale 1
 			// and stage scale 1, "50" gives 0.5 * (-1280 + 80) = -600.
-			stopPosYArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [0]) / 100 * ((-1280f + this.mSprite.transform.localScale.y * transform.localScale.x) / nowStageScale_);
-			stopAfterSpdXArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [1]);
-			stopAfterSpdYArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [2]);
-			stopTimeArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [3]);
+			stopPosYArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [0], System.Globalization.CultureInfo.InvariantCulture) / 100 * ((-1280f + this.mSprite.transform.localScale.y * transform.localScale.x) / nowStageScale_);
+			stopAfterSpdXArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [1], System.Globalization.CultureInfo.InvariantCulture);
+			stopAfterSpdYArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [2], System.Globalization.CultureInfo.InvariantCulture);
+			stopTimeArr [i] = float.Parse (stopPosYandSpdY [i].Split (new Char[] { ","[0] }) [3], System.Globalization.CultureInfo.InvariantCulture);
 
 			cnt++;
 		}

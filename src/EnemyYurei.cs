@@ -146,13 +146,10 @@ public class EnemyYurei : EnemyBase
 
 	protected override void FixedUpdate ()
 	{
-		// Outside ATTACK the base step runs twice per physics step.
 		base.FixedUpdate ();
 
 		if (st == status.ATTACK) {
 			rigidbody.AddForce (new Vector3 (speedX_adjust, speedY_adjust, 0));
-		} else {
-			base.FixedUpdate ();
 		}
 
 	}

@@ -13,9 +13,8 @@ public class EscKeyManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey stays true while Escape is held, so this branch runs on every such frame, not
-        // just once per press.
-        if (Input.GetKey(KeyCode.Escape))
+        // Once per press: a held key does not repeat.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
 
 

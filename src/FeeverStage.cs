@@ -93,7 +93,7 @@ public class FeeverStage : MonoBehaviour
 			Destroy (gameObject);
 			return;
 		}
-		// The stage scrolls down by exactly the distance the run advanced since the last frame.
+		// The stage scrolls with the run, as coins and trees do, by the distance since the last frame.
 		transform.localPosition -= new Vector3(0,oldDistance - GameController.distance,0);		// 移動スピードを足してあげるよ
 		oldDistance = GameController.distance;
 	}// end_Update

@@ -40,11 +40,10 @@ public class LvUpAnimeManager : MonoBehaviour {
 	void Update () {
 		if(isPandaAnime)
 		{
-			// The channels pass 1 within 10 frames, but the check against 255 only ends the fade
-			// after about 2550 frames.
+			// The channels reach full (1) within about 10 frames, which ends the fade.
 			colorFloat					  											  += 0.1f;
 			pandaSprite_.color				  										   = new Color(colorFloat, colorFloat, colorFloat, 255); 
-			if(pandaSprite_.color.r >= 255)
+			if(pandaSprite_.color.r >= 1)
 			{
 				isPandaAnime				  										   = false; 
 			}

@@ -74,7 +74,7 @@ public class SetDialogGO : MonoBehaviour {
 	// ---------------------------------------------------------------
     public void DspLvUpDialog(int modeNumber) {
 
-		GameObject dialogClone = new GameObject();
+		GameObject dialogClone = null;
 		
 		switch(modeNumber){
 			case 1:
@@ -87,8 +87,7 @@ public class SetDialogGO : MonoBehaviour {
 
 				break;
 		}
-		// Only modes 1 and 2 instantiate a prefab; any other value renames and shows the empty
-		// object created above instead.
+		// Only modes 1 and 2 instantiate a prefab; the callers pass no other.
 		dialogClone.name = "dialogClone";
 
 		dialogClone.SetActive(true);
@@ -318,9 +317,8 @@ public class SetDialogGO : MonoBehaviour {
 		//ゲーム停止
 		Time.timeScale = 0f;
 
-		// Any number other than 1 or 2 leaves this empty object, which is still parented and
-		// shown.
-		GameObject dialogClone = new GameObject();
+		// The callers pass 1 or 2.
+		GameObject dialogClone = null;
 
 		if(tutorialNum == 1){
 			dialogClone = (GameObject)Instantiate(dialogTutorial1);			
@@ -343,9 +341,8 @@ public class SetDialogGO : MonoBehaviour {
 	// 通常時に表示するダイアログへの親を返します
 	// ---------------------------------------------------------------
 	private GameObject SetDialogParent(){
-		// If the status matches none of the listed cases, an empty new object is returned and the
-		// dialog is parented to it.
-		GameObject paretGO_dialog = new GameObject();
+		// The exit dialogs open only in the listed statuses.
+		GameObject paretGO_dialog = null;
 		
 		// GAME and GAME_OVER share the game-scene panel, so exit works after a game has ended too.
 		if(GameData.currentStatus == GameData.gameStatus.GAME || GameData.currentStatus == GameData.gameStatus.GAME_OVER  ){

@@ -86,11 +86,10 @@ public class SoundManager : Singleton<SoundManager>
 			
 			if(zoomTimeCodeStrArr[i].IndexOf(",") != -1){
 			
-				// A comma entry with fewer than three fields throws; float.Parse uses the current
-				// culture.
-				zoomTimeCode[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[0]);
-				zoomVal[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[1]);
-				zoomDuration[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[2]);
+				// A comma entry with fewer than three fields throws; numbers are read with a dot.
+				zoomTimeCode[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[0], System.Globalization.CultureInfo.InvariantCulture);
+				zoomVal[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[1], System.Globalization.CultureInfo.InvariantCulture);
+				zoomDuration[i] = float.Parse(zoomTimeCodeStrArr[i].Split(new char[] {','})[2], System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -201,9 +200,8 @@ public class SoundManager : Singleton<SoundManager>
 
         }
 
-        // Fires at most one wave per frame; there is no bound check, so waveTimeCode_ needs an
-        // entry beyond the last wave actually reached.
-        if (audioSource_bgm.time > waveTimeCode_[wave_count_]) {
+        // Fires at most one wave per frame; past the last time code no more waves come this round.
+        if (wave_count_ < waveTimeCode_.Length && audioSource_bgm.time > waveTimeCode_[wave_count_]) {
             wave_count_++;
 
             //wave通知 bpm合わせのためにここで送る
@@ -211,7 +209,7 @@ public class SoundManager : Singleton<SoundManager>
 
 
             Debug.Log("audioSource_bgm.time : " + audioSource_bgm.time);
-            Debug.Log("waveTimeCode_[wave_count_] : " + waveTimeCode_[wave_count_]);
+            Debug.Log("waveTimeCode_[wave_count_ - 1] : " + waveTimeCode_[wave_count_ - 1]);
         }
 
 
@@ -516,10 +514,10 @@ public class SoundManager : Singleton<SoundManager>
 			return;
 		}
 		
-		// Once muted, this source is never restored to full volume here, even after SE is turned
-		// back on.
 		if( myDatamanager_.GetIsSE() == false ){
 			audioAddMateSource_se_.volume = 0.0f;
+		}else{
+			audioAddMateSource_se_.volume = 1.0f;
 		}
 		
 		audioAddMateSource_se_.PlayOneShot( addMateClipArr[ Random.Range(0,addMateClipArr.Length) ] );

@@ -25,6 +25,7 @@ public class UI_TextManager : MonoBehaviour {
 	int 									oldCapCoinCnt 									  = 0;
 	int 									oldKillEnemyCnt 								  = 0;
 	int 									oldLifeVal 							  			  = 0;
+	int 									oldEscapeDistanceDsp 							  = -1;
 	/// <summary>
 	/// Starting at -1 forces the first frame to write the score even when it is 0.
 	/// </summary>
@@ -85,12 +86,13 @@ public class UI_TextManager : MonoBehaviour {
 			oldKillEnemyCnt			  		  = GameController.killEnemyCnt;
 		}
 		//表示中逃げ距離とゲームが保持している逃げ距離が(表示上)違う場合
-		if(oldKillEnemyCnt != (int)GameController.escapeDistanceDsp)
+		if(oldEscapeDistanceDsp != (int)GameController.escapeDistanceDsp)
 		{
 			// The shown value is the escape distance divided by 3 and truncated. Example: 100
 			// shows 33.
 			int txtDistanceVal				  = (int)(GameController.escapeDistanceDsp / 3);			//ｍ→キロメートル表示の時のみ
 			txtDistance.text				  = txtDistanceVal.ToString(); 
+			oldEscapeDistanceDsp		  = (int)GameController.escapeDistanceDsp;
 		}
 		
 		if(oldInGameScoreVal != GameController.inGameScoreVal)

@@ -53,7 +53,7 @@ public class ZDBExample : MonoBehaviour
 
 		if (GUI.Button(Button4Rect, "Read Vector3"))
 		{
-			Debug.Log(ZDatabase.instance.ReadVector3("Vector3Enc").x);
+			Debug.Log(ZDatabase.instance.ReadEncVector3("Vector3Enc").x);
 		}
 
 		// OnGUI runs on every GUI event, so the last button's result stays on screen until another

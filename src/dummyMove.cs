@@ -6,7 +6,7 @@ public class dummyMove : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Starts with a push to the right; velocity then reverses whenever x leaves 0 to 720.
+		// Starts with a push to the right; past 0 or 720 the force turns back inward.
 		rigidbody.AddForce(20.0f ,0 ,0) ;
 	}
 	
@@ -15,12 +15,12 @@ public class dummyMove : MonoBehaviour {
 		
 		
 		if(transform.localPosition.x < 0){
-			tmpForceX *= -1 ;
-			// Puts the object back just inside the bound so the flip happens once per crossing.
+			tmpForceX = Mathf.Abs(tmpForceX) ;
+			// Puts the object back just inside the bound; the force points inward until it is back.
 			transform.localPosition = new Vector3(1, transform.localPosition.y,0);
 		}
 		else if(transform.localPosition.x > 720){
-			tmpForceX *= -1 ;
+			tmpForceX = -Mathf.Abs(tmpForceX) ;
 			transform.localPosition = new Vector3(719,transform.localPosition.y ,0);
 			
 		}

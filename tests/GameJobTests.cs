@@ -449,7 +449,10 @@ namespace Tests
 				Assert.True(axe == null);
 				break;
 			case 5:
-				// Fades out (no hit below 0.4), then comes back diving.
+				// Walks at its speed, then fades out (no hit below 0.4) and comes back diving.
+				float y = go.transform.localPosition.y;
+				Host.Wait(0.5f);
+				Assert.Equal(enemy.speedY * 0.5f, (go.transform.localPosition.y - y) * GameScene.UIScale * GameScene.StageScale, 0);
 				Assert.True(Until(() => enemy.mSprite.color.a < 0.4f, 2));
 				Assert.False(go.collider.enabled);
 				Assert.True(Until(() => enemy.speedY == -250, 2.5f));
@@ -556,9 +559,14 @@ namespace Tests
 			Assert.Null(Find("dialogPause(Clone)"));
 			Assert.Equal(1, Time.timeScale);
 			Assert.NotNull(Playing("bgm_game"));
-			Host.Back();
+			// The back key held over two frames pauses once and goes no further (no AppC cut-in).
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Frame();
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Frame();
 			Assert.True(GameController.isPause);
 			Assert.NotNull(Find(UI + "dialogPause(Clone)"));
+			Assert.Null(AppC.Visible);
 			Host.Click("DialogRoot/btnMENU");
 			Assert.Equal(GameData.gameStatus.BRIEFING, GameData.currentStatus);
 			Assert.Null(Find("GameRoot"));

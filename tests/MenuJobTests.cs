@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -55,6 +56,23 @@ namespace Tests
 			Assert.Equal("5", Text(Menu + "lblTicket"));
 			Assert.Equal(5, Save.ReadEncInt("playTicketVal"));
 			Assert.Matches("^(05:00|04:5[0-9])$", Text(Menu + "TicketTime/lblTicketTime"));
+		}
+
+		[Fact]
+		public void J3_TicketRefill_CountsOnAfterTheDeviceLanguageChanges()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try {
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");
+				Save.WriteEnc("playTicketVal", 3);
+				Find("DataManager").GetComponent<DataManager>().SetLastSaveTime(DateTime.Now.AddMinutes(-25));
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Restart();
+				Host.Click(Title + "btnStart");
+				Assert.Equal("5", Text(Menu + "lblTicket"));
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -237,6 +255,15 @@ namespace Tests
 			SoundManager.PlayBGMGame(0);
 			SoundManager.PlayOneShotClickSE();
 			Assert.Equal(new[] { 0f, 0f }, new[] { Playing("bgm_title").volume, Playing("se_click").volume });
+
+			// The rescue sound (the fourth source SoundManager adds), silent while SE is off, is heard
+			// again once SE is back on.
+			AudioSource addMate = Find("SoundManager").GetComponents<AudioSource>()[3];
+			SoundManager.PlayAddMateSE();
+			Assert.Equal(0f, addMate.volume);
+			data.SetIsSE(true);
+			SoundManager.PlayAddMateSE();
+			Assert.Equal(1f, addMate.volume);
 		}
 
 		[Fact]

@@ -44,11 +44,11 @@ public class ZDatabase : MonoSingleton<ZDatabase>
 	public string ReadString(string key)				{ return GetText(key, string.Empty); }
 	public int ReadInt(string key)						{ return ToInt(GetText(key, null), 0); }
 	public float ReadFloat(string key)					{ return ToFloat(GetText(key, null), 0f); }
-	public Vector3 ReadVector3(string key)				{ return ToVector3(GetText(key, null)); }
 
 	public string ReadEncString(string key)				{ return GetText(EncPrefix + key, string.Empty); }
 	public int ReadEncInt(string key, int defaultValue = 0)	{ return ToInt(GetText(EncPrefix + key, null), defaultValue); }
 	public float ReadEncFloat(string key)				{ return ToFloat(GetText(EncPrefix + key, null), 0f); }
+	public Vector3 ReadEncVector3(string key)			{ return ToVector3(GetText(EncPrefix + key, null)); }
 
 	public bool ReadEncBool(string key, bool defaultValue)
 	{

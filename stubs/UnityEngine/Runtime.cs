@@ -100,10 +100,12 @@ namespace UnityEngine
 		static readonly List<Vector3> taps = new List<Vector3>();
 		static readonly List<KeyCode> queuedKeys = new List<KeyCode>();
 		static readonly List<KeyCode> keys = new List<KeyCode>();
+		static readonly List<KeyCode> lastKeys = new List<KeyCode>();
 		static bool down;
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		// A key pressed in two frames in a row is held: down only in the first.
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 
 		internal static void QueueTap(Vector3 p) { taps.Add(p); }
 		internal static void QueueKey(KeyCode k) { queuedKeys.Add(k); }
@@ -113,8 +115,8 @@ namespace UnityEngine
 			keys.AddRange(queuedKeys);
 			queuedKeys.Clear();
 		}
-		internal static void EndFrame() { down = false; keys.Clear(); }
-		internal static void Reset() { taps.Clear(); queuedKeys.Clear(); EndFrame(); }
+		internal static void EndFrame() { down = false; lastKeys.Clear(); lastKeys.AddRange(keys); keys.Clear(); }
+		internal static void Reset() { taps.Clear(); queuedKeys.Clear(); EndFrame(); lastKeys.Clear(); }
 	}
 
 	public static class PlayerPrefs
