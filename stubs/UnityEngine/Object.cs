@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 		public static implicit operator bool(Object exists) { return !IsNull(exists); }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
+		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
